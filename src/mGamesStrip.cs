@@ -1,0 +1,25 @@
+using UnityEngine;
+using System.Collections;
+
+public class mGamesStrip : MonoBehaviour {
+
+	public  string gameImg;
+	public string gameName;
+	public string gameDes;
+	public string gameLinkTo;
+	public GameObject imgcompp;
+	
+	void Start(){	
+		imgcompp = GameObject.Find("imageComp");
+		StartCoroutine("LoadImage");
+	}
+	
+	IEnumerator LoadImage()
+	{
+		Texture2D tt = new Texture2D(100, 100);
+		WWW www2 = new WWW(gameImg);
+		yield return www2;
+		www2.LoadImageIntoTexture(tt);
+		guiTexture.texture = tt;
+	}
+}
