@@ -39,6 +39,7 @@ public class destinationCheck : MonoBehaviour
         else
         {
             Application.LoadLevel("gameWin");
+            totalSeconds = camer.roundedRestSeconds;
         }
     }
 }

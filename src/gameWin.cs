@@ -136,25 +136,24 @@ public class gameWin : MonoBehaviour
         // Abs makes a negative stored time score like a positive one.
         _totalSecs = System.Math.Abs(destinationCheck.totalSeconds);
 
-        // Lower times earn more: under 30 s is 500, then 400, 300, 200, and over 120 s is 100. A
-        // time of exactly 30, 50, 80 or 120 matches no branch, so levelscore keeps its earlier
-        // value.
-        if ((_totalSecs > 30) && (_totalSecs < 50))
+        // Lower times earn more: under 30 s is 500, then 400, 300, 200, and from 120 s on 100; each
+        // band includes its lower bound.
+        if ((_totalSecs >= 30) && (_totalSecs < 50))
         {
             draw4Stars = true;
             levelscore = 400;
         }
-        else if ((_totalSecs > 50) && (_totalSecs < 80))
+        else if ((_totalSecs >= 50) && (_totalSecs < 80))
         {
             draw3Stars = true;
             levelscore = 300;
         }
-        else if ((_totalSecs > 80) && (_totalSecs < 120))
+        else if ((_totalSecs >= 80) && (_totalSecs < 120))
         {
             draw2Stars = true;
             levelscore = 200;
         }
-        else if (_totalSecs > 120)
+        else if (_totalSecs >= 120)
         {
             draw1Stars = true;
             levelscore = 100;

@@ -19,11 +19,12 @@ public class gcImage : MonoBehaviour
 
         loadingText = GameObject.Find("LoadingText").guiTexture;
         loadingText.pixelInset = new Rect(0, Screen.height / 50, Screen.width / 3, Screen.height / 15);
+
+        InvokeRepeating("FlashLoadingLabel", interval, interval);
     }
 
     /// <summary>
-    /// Each call toggles visibility; nothing in this class calls it, so the blink rate depends on
-    /// its caller.
+    /// Each call toggles visibility; Start repeats it every interval seconds, so the label blinks.
     /// </summary>
     void FlashLoadingLabel()
     {

@@ -43,6 +43,7 @@ public class truckCarrierVerticle : MonoBehaviour {
 				else if(transform.position.y >= targetObj.transform.position.y && !frontGateOpen)
 				{
 					iTween.MoveTo(frontGate, iTween.Hash("y", frontGate.transform.position.y - posToIncrease, "time", 0.2f , "delay", 0,"easetype","spring"));
+					frontGateOpen = true;
 				}
 			}
 		}

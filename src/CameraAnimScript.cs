@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class CameraAnimScript : MonoBehaviour
+{
+    public static bool playCameraAnim = false;
+    public static bool cameraAnimCompleted = false;
+}
