@@ -96,11 +96,15 @@ public static class Host
 
     static float Number(string text) => float.Parse(text, Invariant);
     static Type GameType(string member) => typeof(camer).Assembly.GetType(member.Split('.')[0]);
-    static Component Script(string member) => Engine.scene.SelectMany(g => g.components).First(c => c.GetType() == GameType(member));
+    static Component Script(string member)
+    {
+        var type = GameType(member);
+        return Engine.scene.SelectMany(g => g.components).First(c => c.GetType() == type);
+    }
     static Collider Collider(GameObject g) => g.GetComponent<Collider>() ?? g.AddComponent<Collider>();
 
-    static string Number(float value) => value.ToString("0.###", Invariant);
-    static string Numbers(params float[] values) => "(" + string.Join(", ", values.Select(Number)) + ")";
+    static string Format(float value) => value.ToString("0.###", Invariant);
+    static string Numbers(params float[] values) => "(" + string.Join(", ", values.Select(Format)) + ")";
 
     static void Print()
     {
@@ -113,7 +117,7 @@ public static class Host
             if (g.guiTexture != null)
             {
                 Rect r = g.guiTexture.GetScreenRect();
-                line += $" rect={Numbers(r.x, r.y, r.width, r.height)} alpha={Number(g.guiTexture.color.a)}";
+                line += $" rect={Numbers(r.x, r.y, r.width, r.height)} alpha={Format(g.guiTexture.color.a)}";
                 if (g.guiTexture.texture != null) line += $" texture={g.guiTexture.texture.width}x{g.guiTexture.texture.height}";
             }
             if (g.audio != null && g.audio.isPlaying) line += " playing=" + g.audio.clip.name;

@@ -128,7 +128,7 @@ namespace UnityEngine
 
     public class Camera : Component
     {
-        public static Camera main => Engine.scene.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c);
+        public static Camera main => Engine.Active<Camera>().FirstOrDefault();
         public Ray ScreenPointToRay(Vector3 point) => new Ray { origin = new Vector3(point.x, point.y, transform.position.z), direction = Vector3.forward };
     }
 
@@ -140,7 +140,7 @@ namespace UnityEngine
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance)
         {
             hit = default;
-            foreach (var box in Engine.scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()))
+            foreach (var box in Engine.Active<Collider>())
             {
                 Vector3 c = box.transform.position, s = box.transform.localScale;
                 float near = 0, far = distance;
@@ -339,8 +339,8 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.time = (float)clock;
-            foreach (var s in Scripts()) if (!s.started) { s.started = true; s.Call("Start"); }
-            foreach (var s in Scripts()) if (s.started && s) s.Call("Update");
+            foreach (var s in Active<MonoBehaviour>()) if (!s.started) { s.started = true; s.Call("Start"); }
+            foreach (var s in Active<MonoBehaviour>()) if (s.started && s) s.Call("Update");
             foreach (var message in messages.ToList()) if (messages.Remove(message)) message();
             foreach (var t in timers.ToList())
                 if (clock + Early >= t.at)
@@ -352,7 +352,7 @@ namespace UnityEngine
             foreach (var r in routines.ToList())
                 if (frame > r.after && clock + Early >= r.at && routines.Remove(r)) Resume(r.owner, r.body);
             GUI.labels.Clear();
-            foreach (var s in Scripts()) if (s.started && s) s.Call("OnGUI");
+            foreach (var s in Active<MonoBehaviour>()) if (s.started && s) s.Call("OnGUI");
             if (Application.pending != null)
             {
                 var name = Application.pending;
@@ -373,7 +373,8 @@ namespace UnityEngine
         // A message from a plug-in, delivered after the frame's Updates.
         internal static void Later(Action message) => messages.Add(message);
 
-        static List<MonoBehaviour> Scripts() => scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+        // The components of that type on the scene's active objects, taken before the caller goes through them.
+        internal static List<T> Active<T>() => scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList();
 
         static void Unload()
         {
