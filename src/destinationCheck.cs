@@ -30,7 +30,7 @@ public class destinationCheck : MonoBehaviour
         // Level 15 is the last level and goes to the victory screen instead of unlocking another.
         if (levelNumber != 15)
         {
-            levelsUnlocked = levelNumber + 1;
+            levelsUnlocked = System.Math.Max(levelsUnlocked, levelNumber + 1);
             Application.LoadLevel("LevelComplete");
             // LoadLevel switches scenes only at the end of the frame, so this line still runs
             // before the new scene starts.

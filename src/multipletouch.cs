@@ -30,6 +30,9 @@ public class multipletouch : MonoBehaviour {
 					if( Input.GetTouch(i).phase == TouchPhase.Began ) {
 						acc=true;
 					}
+					else if( Input.GetTouch(i).phase == TouchPhase.Ended || Input.GetTouch(i).phase == TouchPhase.Canceled ) {
+						acc=false;
+					}
 					
 				}
 				
@@ -41,12 +44,18 @@ public class multipletouch : MonoBehaviour {
 					if( Input.GetTouch(i).phase == TouchPhase.Began ) {
 						left=true;
 					}
+					else if( Input.GetTouch(i).phase == TouchPhase.Ended || Input.GetTouch(i).phase == TouchPhase.Canceled ) {
+						left=false;
+					}
 					
 				}
 			if(hit.collider != null && hit.collider.name=="Right") {
 					
 					if( Input.GetTouch(i).phase == TouchPhase.Began ) {
 						right=true;
+					}
+					else if( Input.GetTouch(i).phase == TouchPhase.Ended || Input.GetTouch(i).phase == TouchPhase.Canceled ) {
+						right=false;
 					}
 					
 				}	

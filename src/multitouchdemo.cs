@@ -62,7 +62,7 @@ public class multitouchdemo : MonoBehaviour {
 		}
 		
 		
-		if(Input.GetMouseButtonDown(0)){	
+		if(Input.GetMouseButton(0)){	
 			if(WebViewTest.ismoreGamesShowing == true)
 			{
 				print("unity don't click on any thing");

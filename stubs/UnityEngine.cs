@@ -244,6 +244,7 @@ namespace UnityEngine
         public static int touchCount => touches.Length;
         public static Touch GetTouch(int index) => touches[index];
         public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
+        public static bool GetMouseButton(int button) => button == 0 && mouseDown;
         public static bool GetKey(KeyCode key) => keys.Contains(key);
     }
 

@@ -97,6 +97,9 @@ public class GameTests
         Assert.Equal("GameLevel_4", Level);
         Host.Steps("wait", "0.2");
         Assert.Equal(("LevelComplete", 5, 46), (Level, destinationCheck.levelsUnlocked, destinationCheck.totalSeconds));
+        // Replaying an earlier level keeps the later levels unlocked.
+        Host.Run("GameLevel_2", "wait", "1", "enter", "front wheel", "finish", "wait", "1.5");
+        Assert.Equal(5, destinationCheck.levelsUnlocked);
     }
 
     [Fact]
@@ -235,6 +238,13 @@ public class GameTests
         Assert.True(multipletouch.acc && multipletouch.left && multipletouch.right);
         Host.Steps("wait", "0.02");
         Assert.False(multipletouch.acc || multipletouch.left || multipletouch.right);
+        // A finger lifted from Left clears it while another still holds Accelarate.
+        Touch At(float x, TouchPhase phase) => new Touch { position = new Vector2(x, 150), phase = phase };
+        Input.touches = new[] { At(200, TouchPhase.Began), At(500, TouchPhase.Began) };
+        Engine.Frame();
+        Input.touches = new[] { At(200, TouchPhase.Stationary), At(500, TouchPhase.Ended) };
+        Engine.Frame();
+        Assert.True(multipletouch.acc && !multipletouch.left);
     }
 
     [Fact]
