@@ -13,7 +13,6 @@ public class StarController : MonoBehaviour
     GUITexture TEX_STAR1, TEX_STAR2, TEX_STAR3, TEX_STAR4, TEX_STAR5;
     private float customWidth = 1280f;
     private float customHeight = 800f;
-    private Rect returnRect;
     /// <summary>
     /// Number of stars to animate; only 1 to 5 animate anything, and any other value leaves every
     /// star untouched.
@@ -51,8 +50,7 @@ public class StarController : MonoBehaviour
         y = y * Screen.height / customHeight;
         width = width * Screen.width / customWidth;
         height = height * Screen.height / customHeight;
-        returnRect = new Rect(x, y, width, height);
-        return returnRect;
+        return new Rect(x, y, width, height);
     }
 
     /// <summary>
@@ -63,22 +61,22 @@ public class StarController : MonoBehaviour
         TEX_EMPTYSTAR = GameObject.Find("TEX_EMPTYSTAR").guiTexture;
         // Uses the inset size set in the scene as the reference-size input, so this runs once;
         // running it again would scale the already scaled size a second time.
-        TEX_EMPTYSTAR.pixelInset = scaledRect(0, 0, TEX_EMPTYSTAR.gameObject.guiTexture.pixelInset.width, TEX_EMPTYSTAR.gameObject.guiTexture.pixelInset.height);
+        TEX_EMPTYSTAR.pixelInset = scaledRect(0, 0, TEX_EMPTYSTAR.pixelInset.width, TEX_EMPTYSTAR.pixelInset.height);
 
         TEX_STAR1 = GameObject.Find("TEX_STAR1").guiTexture;
-        TEX_STAR1.pixelInset = scaledRect(0, 0, TEX_STAR1.gameObject.guiTexture.pixelInset.width, TEX_STAR1.gameObject.guiTexture.pixelInset.height);
+        TEX_STAR1.pixelInset = scaledRect(0, 0, TEX_STAR1.pixelInset.width, TEX_STAR1.pixelInset.height);
 
         TEX_STAR2 = GameObject.Find("TEX_STAR2").guiTexture;
-        TEX_STAR2.pixelInset = scaledRect(0, 0, TEX_STAR2.gameObject.guiTexture.pixelInset.width, TEX_STAR2.gameObject.guiTexture.pixelInset.height);
+        TEX_STAR2.pixelInset = scaledRect(0, 0, TEX_STAR2.pixelInset.width, TEX_STAR2.pixelInset.height);
 
         TEX_STAR3 = GameObject.Find("TEX_STAR3").guiTexture;
-        TEX_STAR3.pixelInset = scaledRect(0, 0, TEX_STAR3.gameObject.guiTexture.pixelInset.width, TEX_STAR3.gameObject.guiTexture.pixelInset.height);
+        TEX_STAR3.pixelInset = scaledRect(0, 0, TEX_STAR3.pixelInset.width, TEX_STAR3.pixelInset.height);
 
         TEX_STAR4 = GameObject.Find("TEX_STAR4").guiTexture;
-        TEX_STAR4.pixelInset = scaledRect(0, 0, TEX_STAR4.gameObject.guiTexture.pixelInset.width, TEX_STAR4.gameObject.guiTexture.pixelInset.height);
+        TEX_STAR4.pixelInset = scaledRect(0, 0, TEX_STAR4.pixelInset.width, TEX_STAR4.pixelInset.height);
 
         TEX_STAR5 = GameObject.Find("TEX_STAR5").guiTexture;
-        TEX_STAR5.pixelInset = scaledRect(0, 0, TEX_STAR5.gameObject.guiTexture.pixelInset.width, TEX_STAR5.gameObject.guiTexture.pixelInset.height);
+        TEX_STAR5.pixelInset = scaledRect(0, 0, TEX_STAR5.pixelInset.width, TEX_STAR5.pixelInset.height);
     }
 
     /// <summary>

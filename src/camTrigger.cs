@@ -17,7 +17,7 @@ public class camTrigger : MonoBehaviour
 
         // Starts the notice hidden and at y 0, which is where the show tween later moves it up
         // from.
-        iTween.FadeTo(savePoint.gameObject, iTween.Hash("alpha", 0, "time", 0.1, "delay", 0, "easetype", "easeOutQuint"));
+        iTween.FadeTo(savePoint, iTween.Hash("alpha", 0, "time", 0.1, "delay", 0, "easetype", "easeOutQuint"));
         iTween.MoveTo(savePointText.gameObject, iTween.Hash("y", 0f, "time", 0, "delay", 0, "easetype", "easeOutQuint"));
 
     }

@@ -224,8 +224,8 @@ public class gameWin : MonoBehaviour
         style.fontSize = 25;
 
         // Screen-fraction positions, with a fixed 100x50 label size.
-        GUI.Label(new Rect(Screen.width / 1.3f, Screen.height / 1.9f, 100, 50), "" + gameWin.levelscore.ToString(), style);
+        GUI.Label(new Rect(Screen.width / 1.3f, Screen.height / 1.9f, 100, 50), levelscore.ToString(), style);
         // Shows the saved total, which is 0 if no score was saved.
-        GUI.Label(new Rect(Screen.width / 7.2f, Screen.height / 1.9f, 100, 50), "" + PlayerPrefs.GetInt(GameEnums.Score).ToString(), style);
+        GUI.Label(new Rect(Screen.width / 7.2f, Screen.height / 1.9f, 100, 50), PlayerPrefs.GetInt(GameEnums.Score).ToString(), style);
     }
 }

@@ -51,8 +51,8 @@ public class store : MonoBehaviour {
 	void SetToActiveButton(GameObject gObject, string loadLevel, int cIndex){
 		loadLevelName = loadLevel;
 		currentIndex = cIndex;
-		iTween.ScaleTo(gObject.gameObject, iTween.Hash("x",-0.02, "y", -0.02,"time",0.1f, "delay", 0.1f, "easetype", "easeInOutQuart"));
-		iTween.ScaleTo(gObject.gameObject, iTween.Hash("x",0, "y", 0,"time",0.1f, "delay", 0.2f, "easetype", "easeInOutQuart","onComplete","RequestToLoadLevel","onCompleteTarget",this.gameObject));
+		iTween.ScaleTo(gObject, iTween.Hash("x",-0.02, "y", -0.02,"time",0.1f, "delay", 0.1f, "easetype", "easeInOutQuart"));
+		iTween.ScaleTo(gObject, iTween.Hash("x",0, "y", 0,"time",0.1f, "delay", 0.2f, "easetype", "easeInOutQuart","onComplete","RequestToLoadLevel","onCompleteTarget",this.gameObject));
 	}
 	
 	void RequestToLoadLevel(){
