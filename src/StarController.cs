@@ -21,7 +21,7 @@ public class StarController : MonoBehaviour
 
 	void Start ()
     {
-        GetGUITextue();
+        GetGUITextures();
         SetEffect();
 	}
 
@@ -56,7 +56,7 @@ public class StarController : MonoBehaviour
     /// <summary>
     /// Here we will fetch the gui textures and assign them to respective variables
     /// </summary>
-    private void GetGUITextue()
+    private void GetGUITextures()
     {
         TEX_EMPTYSTAR = GameObject.Find("TEX_EMPTYSTAR").guiTexture;
         // Uses the inset size set in the scene as the reference-size input, so this runs once;

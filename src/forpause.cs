@@ -5,10 +5,10 @@ public class forpause : MonoBehaviour
     GUITexture[] menutextures;
     public GameObject menu;
     GUITexture[] allscreens;
-    float xval;
-    float xdashval;
-    float ydashval;
-    float zval;
+    float aspectRatio;
+    float scaledWidth;
+    float widthDivisor;
+    float heightDivisor;
 
     void Start()
     {
@@ -30,31 +30,31 @@ public class forpause : MonoBehaviour
                 // h / 1280; the 480 cancels out. Example: a 200x100 button on a 1920-wide screen
                 // becomes 300x150, centred by the negative offsets.
                 buttoncalculations(button.pixelInset.width, button.pixelInset.height, 1280, 480);
-                button.pixelInset = new Rect(-(Screen.width/ydashval)/2, -(Screen.width/zval)/2, Screen.width/ydashval, Screen.width/zval);
+                button.pixelInset = new Rect(-(Screen.width/widthDivisor)/2, -(Screen.width/heightDivisor)/2, Screen.width/widthDivisor, Screen.width/heightDivisor);
             }
            else button.pixelInset = new Rect(-Screen.width /2,-Screen.height /2, Screen.width, Screen.height);
         }
     }
-    void xfun(float buttonwidth,float buttonheight){
-        xval = buttonwidth / buttonheight;
+    void calcAspectRatio(float buttonwidth,float buttonheight){
+        aspectRatio = buttonwidth / buttonheight;
     }
-    void xdashfun(float buttonwidth, float pageres,float minscreen)
+    void calcScaledWidth(float buttonwidth, float pageres,float minscreen)
     {
-        xdashval =  buttonwidth*minscreen /pageres;
+        scaledWidth =  buttonwidth*minscreen /pageres;
     }
-    void ydashfun(float minscreen, float xdashval)
+    void calcWidthDivisor(float minscreen, float scaledWidth)
     {
-        ydashval = minscreen/ xdashval;
+        widthDivisor = minscreen/ scaledWidth;
     }
-    void zfun()
+    void calcHeightDivisor()
     {
-        zval = xval * ydashval;
+        heightDivisor = aspectRatio * widthDivisor;
     }
     void buttoncalculations(float buttonwidth,float buttonheight, float pageres, float minscreen)
     {
-        xfun(buttonwidth, buttonheight);
-        xdashfun(buttonwidth, pageres, minscreen);
-        ydashfun(minscreen, xdashval);
-        zfun();
+        calcAspectRatio(buttonwidth, buttonheight);
+        calcScaledWidth(buttonwidth, pageres, minscreen);
+        calcWidthDivisor(minscreen, scaledWidth);
+        calcHeightDivisor();
     }
 }

@@ -16,10 +16,10 @@ public class mGamesStrip : MonoBehaviour {
 	
 	IEnumerator LoadImage()
 	{
-		Texture2D tt = new Texture2D(100, 100);
-		WWW www2 = new WWW(gameImg);
-		yield return www2;
-		www2.LoadImageIntoTexture(tt);
-		guiTexture.texture = tt;
+		Texture2D texture = new Texture2D(100, 100);
+		WWW www = new WWW(gameImg);
+		yield return www;
+		www.LoadImageIntoTexture(texture);
+		guiTexture.texture = texture;
 	}
 }
